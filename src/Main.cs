@@ -215,7 +215,7 @@ namespace TalviNor
 
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
         {
-  
+            Global.Settings.Save();
         }
 
 
@@ -320,7 +320,7 @@ namespace TalviNor
         {
             // The helper page's reply is parsed as "type;access;refresh;expiry", and only a
             // "Bearer" type is accepted.
-            var task = new TokenRequest(Functions.GetWebPage("https://www.sync-tokens.example/talvinor/StravaToken.php?code=" + code));
+            var task = new TokenRequest(Functions.GetWebPage(Global.Settings.StravaTokenUrl + "?code=" + code));
 
             if (task.IsValid)
             {
@@ -348,7 +348,7 @@ namespace TalviNor
 
                 if (!string.IsNullOrEmpty(token ))
                 {
-                    var task = new TokenRequest(Functions.GetWebPage("https://www.sync-tokens.example/talvinor/StravaToken.php?token=" + token));
+                    var task = new TokenRequest(Functions.GetWebPage(Global.Settings.StravaTokenUrl + "?token=" + token));
                     if (task.IsValid)
                         task.SetInSettings();
                 }
