@@ -215,6 +215,10 @@ namespace TalviNor
 
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono writes a setting only when it was assigned, so each is assigned again first: the
+            // collections that the uploads change in place and those still at their default.
+            foreach (System.Configuration.SettingsPropertyValue value in Global.Settings.PropertyValues)
+                value.PropertyValue = value.PropertyValue;
             Global.Settings.Save();
         }
 

@@ -15,6 +15,7 @@ namespace TalviNor.Tests
             {
                 Assert.Equal(s.DbPath, s.Find<Label>("l_dataBasePath").Text);
                 s.Find<ComboBox>("tb_activityName").Text = "Evening ride";
+                Global.Settings.UploadedTrains.Add("KS-A1");
 
                 s.Menu("exitToolStripMenuItem");
 
@@ -22,6 +23,7 @@ namespace TalviNor.Tests
                 Global.Settings.Reload();
                 Assert.Equal(s.DbPath, Global.Settings.DataBasePath);
                 Assert.Equal("Evening ride", Global.Settings.LastActivityName);
+                Assert.Equal(new[] { "KS-A1" }, Global.Settings.UploadedTrains.Cast<string>());
             }
         }
 
