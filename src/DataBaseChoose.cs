@@ -71,8 +71,8 @@ namespace TalviNor
         }
 
         /// <summary>
-        /// Also wired to Click, so re-clicking an already checked button reopens the file dialog;
-        /// Click and CheckedChanged can both fire on the first selection.
+        /// Wired to Click alone, which fires on the first selection and again when an already
+        /// checked button is clicked, so the file dialog opens once each time.
         /// </summary>
         private void rb_specific_CheckedChanged(object sender, EventArgs e)
         {
@@ -92,6 +92,7 @@ namespace TalviNor
                     // OK is pressed.
                     tb_dbpath.Clear();
                 }
+                d.Dispose();
             }
         }
 
@@ -101,15 +102,15 @@ namespace TalviNor
         /// </summary>
         public static string Show()
         {
-            var f = new DataBaseChoose();
-
-            f.ShowDialog();
-
-            // The form is not disposed, so its text box is still readable after ShowDialog
-            // returns.
-            if (f.valid)
+            using (var f = new DataBaseChoose())
             {
-                return f.tb_dbpath.Text;
+                f.ShowDialog();
+
+                // The text box is read before the form is disposed at the end of this block.
+                if (f.valid)
+                {
+                    return f.tb_dbpath.Text;
+                }
             }
 
             return string.Empty;
@@ -175,7 +176,6 @@ namespace TalviNor
             this.rb_specific.TabStop = true;
             this.rb_specific.Text = "Specific Elnerio database";
             this.rb_specific.UseVisualStyleBackColor = true;
-            this.rb_specific.CheckedChanged += new EventHandler(this.rb_specific_CheckedChanged);
             this.rb_specific.Click += new EventHandler(this.rb_specific_CheckedChanged);
             // 
             // tb_dbpath

@@ -43,51 +43,53 @@ namespace TalviNor
             httpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
             httpWebRequest.Headers.Add("Authorization", "Bearer " + Global.Settings.NewToken);
 
-            // The body is written straight into the request stream, not buffered in memory despite
-            // the name.
-            Stream memStream = httpWebRequest.GetRequestStream();
-
-            // Each part starts with CRLF, dashes, boundary and CRLF; the same bytes also open the
-            // file part after the loop.
-            byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
-            string formdataTemplate = "Content-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}";
-
-            foreach (string key in parameters.Keys)
-            {
-                memStream.Write(boundarybytes, 0, boundarybytes.Length);
-                string formitem = string.Format(formdataTemplate, key, parameters[key]);
-                byte[] formitembytes = System.Text.Encoding.UTF8.GetBytes(formitem);
-                memStream.Write(formitembytes, 0, formitembytes.Length);
-            }
-            memStream.Write(boundarybytes, 0, boundarybytes.Length);
-
-            string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: {2}\r\n\r\n";
-            var name = "file";
-            string contentType = "fit";
-
-            // The full local path is sent as the file name, and the file's extension is not
-            // checked.
-            string header2 = string.Format(headerTemplate, name, file, contentType);
-            byte[] headerbytes = System.Text.Encoding.UTF8.GetBytes(header2);
-            memStream.Write(headerbytes, 0, headerbytes.Length);
-
-            FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
-            byte[] buffer = new byte[4096];
-            int bytesRead = 0;
-            while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0)
-            {
-                memStream.Write(buffer, 0, bytesRead);
-            }
-            fileStream.Close();
-
-            // The closing boundary ends with two dashes, marking the last part.
-            byte[] trailer = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
-            memStream.Write(trailer, 0, trailer.Length);
-            memStream.Close();
-
+            Stream memStream = null;
+            FileStream fileStream = null;
             WebResponse wresp = null;
             try
             {
+                // The body is written straight into the request stream, not buffered in memory despite
+                // the name.
+                memStream = httpWebRequest.GetRequestStream();
+
+                // Each part starts with CRLF, dashes, boundary and CRLF; the same bytes also open the
+                // file part after the loop.
+                byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
+                string formdataTemplate = "Content-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}";
+
+                foreach (string key in parameters.Keys)
+                {
+                    memStream.Write(boundarybytes, 0, boundarybytes.Length);
+                    string formitem = string.Format(formdataTemplate, key, parameters[key]);
+                    byte[] formitembytes = System.Text.Encoding.UTF8.GetBytes(formitem);
+                    memStream.Write(formitembytes, 0, formitembytes.Length);
+                }
+                memStream.Write(boundarybytes, 0, boundarybytes.Length);
+
+                string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: {2}\r\n\r\n";
+                var name = "file";
+                string contentType = "fit";
+
+                // The full local path is sent as the file name, and the file's extension is not
+                // checked.
+                string header2 = string.Format(headerTemplate, name, file, contentType);
+                byte[] headerbytes = System.Text.Encoding.UTF8.GetBytes(header2);
+                memStream.Write(headerbytes, 0, headerbytes.Length);
+
+                fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
+                byte[] buffer = new byte[4096];
+                int bytesRead = 0;
+                while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0)
+                {
+                    memStream.Write(buffer, 0, bytesRead);
+                }
+                fileStream.Close();
+
+                // The closing boundary ends with two dashes, marking the last part.
+                byte[] trailer = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
+                memStream.Write(trailer, 0, trailer.Length);
+                memStream.Close();
+
                 wresp = httpWebRequest.GetResponse();
                 return Unmarshaller<UploadResponse>
                     .Unmarshal(new StreamReader(wresp.GetResponseStream()).ReadToEnd());
@@ -113,6 +115,12 @@ namespace TalviNor
             }
             finally
             {
+                // Closed here too, so a failed read or write leaves neither the file nor the
+                // connection open.
+                if (fileStream != null)
+                    fileStream.Close();
+                if (memStream != null)
+                    memStream.Close();
                 if (wresp != null)
                 {
                     wresp.Close();

@@ -259,11 +259,20 @@ namespace TalviNor
                 // cannot start another upload.
                 gb_strava.Enabled = false;
 
-                // Every upload writes to the same fixed file name, overwriting the previous one.
-                var fitname = CurrentTraining.CreateFit("toStrava.fit");
-                UploadActivity(CurrentTraining, fitname);
-
-                gb_strava.Enabled = true;
+                try
+                {
+                    // Every upload writes to the same fixed file name, overwriting the previous one.
+                    var fitname = CurrentTraining.CreateFit("toStrava.fit");
+                    UploadActivity(CurrentTraining, fitname);
+                }
+                catch (Exception ex)
+                {
+                    Functions.Message("Upload error : " + ex.Message);
+                }
+                finally
+                {
+                    gb_strava.Enabled = true;
+                }
             }
         }
 

@@ -34,8 +34,23 @@ namespace TalviNor.Tests
             {
                 Global.Settings.DataBasePath = s.DbPath + ".missing";
 
-                var messages = Session.Run(s.Open);
+                var fileDialogs = 0;
+                var messages = Session.Run(s.Open, dialog: f =>
+                {
+                    if (f is DataBaseChoose)
+                        f.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            ((RadioButton)f.Controls["rb_specific"]).PerformClick();
+                            ((Button)f.Controls["bt_ok"]).PerformClick();
+                        }));
+                    else
+                    {
+                        fileDialogs++;
+                        f.Close();
+                    }
+                });
 
+                Assert.Equal(1, fileDialogs);
                 Assert.Contains("Program can't continue without database...", messages);
                 Assert.True(s.Main.IsDisposed);
                 Assert.Equal("", Global.Settings.DataBasePath);

@@ -107,6 +107,10 @@ namespace TalviNor.Tests
                 var again = Session.Run(upload.PerformClick, DialogResult.Yes);
                 Assert.Equal("This training seem to have been already uploaded, do it anyway?", again[0]);
                 Assert.Equal("Upload error : toStrava.fit duplicate of activity 5001", again[1]);
+
+                server.Stop();
+                Assert.StartsWith("Upload error : ", Session.Run(upload.PerformClick, DialogResult.Yes).Last());
+                Assert.True(s.Find<GroupBox>("gb_strava").Enabled);
             }
         }
 
