@@ -37,13 +37,14 @@ namespace TalviNor
         /// </summary>
         public static new string Show()
         {
-            var f = new StravaAccess2();
-
-            f.ShowDialog();
-
-            if (f.valid)
+            using (var f = new StravaAccess2())
             {
-                return f.tb_code.Text.Trim();
+                f.ShowDialog();
+
+                if (f.valid)
+                {
+                    return f.tb_code.Text.Trim();
+                }
             }
 
             return string.Empty;
