@@ -74,7 +74,7 @@ namespace TalviNor
         /// Wired to Click alone, which fires on the first selection and again when an already
         /// checked button is clicked, so the file dialog opens once each time.
         /// </summary>
-        private void rb_specific_CheckedChanged(object sender, EventArgs e)
+        private void rb_specific_Click(object sender, EventArgs e)
         {
             if (rb_specific.Checked)
             {
@@ -176,7 +176,7 @@ namespace TalviNor
             this.rb_specific.TabStop = true;
             this.rb_specific.Text = "Specific Elnerio database";
             this.rb_specific.UseVisualStyleBackColor = true;
-            this.rb_specific.Click += new EventHandler(this.rb_specific_CheckedChanged);
+            this.rb_specific.Click += new EventHandler(this.rb_specific_Click);
             // 
             // tb_dbpath
             // 

@@ -399,7 +399,7 @@ namespace TalviNor
             this.btn_expfit.Text = "Export to fit";
             this.btn_expfit.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btn_expfit.UseVisualStyleBackColor = true;
-            this.btn_expfit.Click += new System.EventHandler(this.button1_Click);
+            this.btn_expfit.Click += new System.EventHandler(this.btn_expfit_Click);
             // 
             // tabPage3
             // 

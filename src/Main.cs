@@ -291,17 +291,17 @@ namespace TalviNor
             pg_stats.SelectedObject = CurrentTraining.Stats;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_expfit_Click(object sender, EventArgs e)
         {
             if (CurrentTraining != null)
             {
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-                saveFileDialog1.DefaultExt = "fit";
-                saveFileDialog1.Filter = "Fit file (*.fit)|*.fit";
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.DefaultExt = "fit";
+                saveFileDialog.Filter = "Fit file (*.fit)|*.fit";
 
-                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    CurrentTraining.CreateFit(saveFileDialog1.FileName);
+                    CurrentTraining.CreateFit(saveFileDialog.FileName);
                 }
             }
         }
