@@ -43,14 +43,12 @@ namespace TalviNor
             httpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
             httpWebRequest.Headers.Add("Authorization", "Bearer " + Global.Settings.NewToken);
 
-            Stream memStream = null;
+            Stream requestStream = null;
             FileStream fileStream = null;
             WebResponse wresp = null;
             try
             {
-                // The body is written straight into the request stream, not buffered in memory despite
-                // the name.
-                memStream = httpWebRequest.GetRequestStream();
+                requestStream = httpWebRequest.GetRequestStream();
 
                 // Each part starts with CRLF, dashes, boundary and CRLF; the same bytes also open the
                 // file part after the loop.
@@ -59,12 +57,12 @@ namespace TalviNor
 
                 foreach (string key in parameters.Keys)
                 {
-                    memStream.Write(boundarybytes, 0, boundarybytes.Length);
+                    requestStream.Write(boundarybytes, 0, boundarybytes.Length);
                     string formitem = string.Format(formdataTemplate, key, parameters[key]);
                     byte[] formitembytes = System.Text.Encoding.UTF8.GetBytes(formitem);
-                    memStream.Write(formitembytes, 0, formitembytes.Length);
+                    requestStream.Write(formitembytes, 0, formitembytes.Length);
                 }
-                memStream.Write(boundarybytes, 0, boundarybytes.Length);
+                requestStream.Write(boundarybytes, 0, boundarybytes.Length);
 
                 string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: {2}\r\n\r\n";
                 var name = "file";
@@ -72,23 +70,23 @@ namespace TalviNor
 
                 // The full local path is sent as the file name, and the file's extension is not
                 // checked.
-                string header2 = string.Format(headerTemplate, name, file, contentType);
-                byte[] headerbytes = System.Text.Encoding.UTF8.GetBytes(header2);
-                memStream.Write(headerbytes, 0, headerbytes.Length);
+                string header = string.Format(headerTemplate, name, file, contentType);
+                byte[] headerbytes = System.Text.Encoding.UTF8.GetBytes(header);
+                requestStream.Write(headerbytes, 0, headerbytes.Length);
 
                 fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
                 byte[] buffer = new byte[4096];
                 int bytesRead = 0;
                 while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) != 0)
                 {
-                    memStream.Write(buffer, 0, bytesRead);
+                    requestStream.Write(buffer, 0, bytesRead);
                 }
                 fileStream.Close();
 
                 // The closing boundary ends with two dashes, marking the last part.
                 byte[] trailer = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
-                memStream.Write(trailer, 0, trailer.Length);
-                memStream.Close();
+                requestStream.Write(trailer, 0, trailer.Length);
+                requestStream.Close();
 
                 wresp = httpWebRequest.GetResponse();
                 return Unmarshaller<UploadResponse>
@@ -119,8 +117,8 @@ namespace TalviNor
                 // connection open.
                 if (fileStream != null)
                     fileStream.Close();
-                if (memStream != null)
-                    memStream.Close();
+                if (requestStream != null)
+                    requestStream.Close();
                 if (wresp != null)
                 {
                     wresp.Close();
