@@ -392,13 +392,11 @@ namespace TalviNor
         {
             get
             {
-                DateTime date = System.DateTime.UtcNow;
+                DateTime date = DateTime.UtcNow;
                 DateTime baseDate = new DateTime(1970, 1, 1);
                 // get the timespan
                 TimeSpan timeSpan = date.Subtract(baseDate);
-                var time = (int)timeSpan.TotalSeconds;
-
-                return time;
+                return (int)timeSpan.TotalSeconds;
             }
         }
 
